@@ -1,0 +1,6 @@
+public enum init_scene_state_enum
+{
+	starting,
+	main,
+	ending
+}
