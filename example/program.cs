@@ -40,9 +40,10 @@ public static class program {
 			engine.frame ();
 			if (scene.debug_label.text != _label)
 				engine.say ("label " + (_label = scene.debug_label.text));
-			Transform camera = scene.main_camera.transform;
-			if (MathF.Round (Time.time / Time.deltaTime) % 50 == 0)
+			if (Time.frameCount % 50 == 0) {
+				Transform camera = scene.main_camera.transform;
 				engine.say ("camera " + camera.position + " " + camera.eulerAngles + " fade " + scene.fade_out.alpha.ToString ("0.00"));
+			}
 			if (Application.loadedLevelName != level)
 				return true;
 		}

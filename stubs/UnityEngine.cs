@@ -221,7 +221,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime => 0.02f;
-		public static float time { get; internal set; }
+		public static int frameCount { get; internal set; }
+		public static float time => frameCount * deltaTime;
 	}
 
 	public static class Random
@@ -257,13 +258,13 @@ namespace UnityEngine
 			objects.Clear ();
 			behaviours.Clear ();
 			Input.axes.Clear ();
-			Time.time = 0;
+			Time.frameCount = 0;
 			Application.loadedLevelName = level;
 		}
 
 		public static void frame ()
 		{
-			Time.time += Time.deltaTime;
+			Time.frameCount++;
 			each ("Start");
 			each ("FixedUpdate");
 			foreach (GameObject o in objects.ToArray ()) {
