@@ -8,10 +8,9 @@ using Xunit;
 
 public class summer_tests {
 
-	// after the fade, pushes the swing in time with its swing, as a player pumps it
+	// pushes the swing in time with its swing, as a player pumps it
 	static void pump (int swings)
 	{
-		program.run (1);
 		for (int i = 0; i < swings; i++)
 			program.play (new StringReader ("0.4 Vertical=1\n1.02\n0.4 Vertical=-1\n1.02"));
 	}
@@ -22,6 +21,7 @@ public class summer_tests {
 		StringWriter seen = new StringWriter ();
 		Console.SetOut (seen);
 		scene.summer ();
+		program.run (1);
 		pump (3);
 		Assert.True (program.run (30));
 		Assert.Equal ("fall", Application.loadedLevelName);
